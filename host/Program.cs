@@ -14,7 +14,8 @@ public static class Program
 
     public static void Main(string[] args)
     {
-        PlayerPrefs.Open(args.Length > 0 ? args[0] : "PlayerPrefs.txt");
+        if (args.Length > 0)
+            PlayerPrefs.Open(args[0]);
         Start(0);
         string line;
         while (!PlayerLoop.quit && (line = Console.ReadLine()) != null)

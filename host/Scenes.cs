@@ -63,6 +63,7 @@ public static class Scenes
         Tween<TweenRotation>(general.levelcompletedsprite, general.gameoversprite, general.quitgamesprite);
         Tween<TweenPosition>(general.menusprite, general.reloadsprite);
         Tween<TweenAlpha>(general.menusprite, general.reloadsprite);
+        general.menusprite.alpha = general.reloadsprite.alpha = 0;
         general.maxheightlabel.AddComponent<UILabel>().text = "MAX HEIGHT";
         general.sound.AddComponent<AudioSource>().Play();
         var crashed = Add<UILabel>("crashedsprite");

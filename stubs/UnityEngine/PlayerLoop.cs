@@ -21,6 +21,7 @@ namespace UnityEngine
         {
             objects.Clear();
             doomed.Clear();
+            next = -1;
             Application.loadedLevel = index;
             Application.loadedLevelName = scenes[index].name;
             scenes[index].build();
@@ -57,11 +58,7 @@ namespace UnityEngine
                 }
             }
             if (next >= 0)
-            {
-                int index = next;
-                next = -1;
-                Load(index);
-            }
+                Load(next);
         }
     }
 
