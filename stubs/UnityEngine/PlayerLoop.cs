@@ -54,6 +54,7 @@ namespace UnityEngine
                 if (left <= 0)
                 {
                     doomed.RemoveAt(i);
+                    (obj as GameObject)?.SetActive(false);
                     objects.Remove(obj as GameObject);
                 }
             }
