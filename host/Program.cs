@@ -47,7 +47,7 @@ public static class Program
         if (words.Length == 0 || words[0].StartsWith("#"))
             return;
         var general = Object.FindObjectOfType<General>();
-        var drone = general == null ? null : new[] { general.drone1, general.drone2, general.drone3, general.drone4 }.FirstOrDefault(d => d.activeSelf);
+        var drone = general == null ? null : Scenes.Drones(general).FirstOrDefault(d => d.activeSelf);
         switch (words[0])
         {
             case "wait" when words.Length == 2:
@@ -59,7 +59,7 @@ public static class Program
                 if (script == null)
                     Console.WriteLine("no button answers " + words[1]);
                 else
-                    script.GetType().GetMethod(words[1]).Invoke(script, null);
+                    script.gameObject.SendMessage(words[1]);
                 break;
             case "stick" when words.Length == 4:
                 TouchControlsKit.InputManager.axes[(words[1], "Horizontal")] = Number(words[2]);

@@ -15,6 +15,8 @@ public static class Scenes
     // speed, leftrightspeed, maxheight (world y) and upspeed of drones 1 to 4, rising as the menu's stat bars do
     static readonly float[,] DroneStats = { { 10, 8, 45, 5 }, { 15, 12, 65, 7 }, { 20, 16, 85, 9 }, { 25, 20, 110, 11 } };
 
+    public static GameObject[] Drones(General general) => new[] { general.drone1, general.drone2, general.drone3, general.drone4 };
+
     static T Add<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
 
     /// <summary>Fills each empty public field with a new object of its type named after the field.</summary>
@@ -69,7 +71,7 @@ public static class Scenes
         var crashed = Add<UILabel>("crashedsprite");
         crashed.text = "CRASHED";
         Tween<TweenScale>(crashed);
-        var drones = new[] { general.drone1, general.drone2, general.drone3, general.drone4 };
+        var drones = Drones(general);
         for (int i = 0; i < drones.Length; i++)
         {
             drones[i].transform.position = new Vector3(0, 20, 0);

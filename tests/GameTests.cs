@@ -155,7 +155,7 @@ public class GameTests
     {
         PlayerPrefs.SetInt("Drone2Unlock", 1);
         var general = Level1(nextTaps: 1);
-        Assert.Equal(new[] { false, true, false, false }, new[] { general.drone1, general.drone2, general.drone3, general.drone4 }.Select(d => d.activeSelf));
+        Assert.Equal(new[] { false, true, false, false }, Scenes.Drones(general).Select(d => d.activeSelf));
         Assert.Equal(("60", "2", "0"), (Text("timerlabel"), Text("remainingcheckpointslabel"), Text("altitudelabel")));
         Assert.Equal(new[] { true, false }, general.checkpoints.Take(2).Select(r => r.activeSelf));
         var toRing = general.checkpoints[0].transform.position - general.arrow.transform.position;
