@@ -456,7 +456,8 @@ public class General : MonoBehaviour {
         quitgamepanel.GetComponent<TweenAlpha>().PlayReverse();
         quitgamesprite.GetComponent<TweenRotation>().PlayReverse();
         controlspanel.GetComponent<TweenAlpha>().PlayForward();
-        Time.timeScale = 1;
+        // A game paused before Back stays paused until the pause button resumes it.
+        Time.timeScale = pausegame ? 0 : 1;
     }
 
     public void moregames()

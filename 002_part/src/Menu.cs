@@ -174,6 +174,7 @@ public class Menu : MonoBehaviour
 		if (dronecounter == 0) {
 		
 			costlabel.text = 0.ToString();
+			selectbuttonlabel.text = "SELECT";
 			previousdronesprite.enabled = false;
 		    previousdronesprite.alpha = 0;
 			nextdronesprite.enabled = true;
