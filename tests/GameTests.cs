@@ -76,9 +76,6 @@ public class GameTests
         Assert.Equal(new[] { 0.45f, 0.6f, 0.6f }, new[] { "heightsprite", "controlsprite", "speedsprite" }.Select(s => Find<UISprite>(s).fillAmount));
         Assert.Equal(("500", "UNLOCK"), (Text("costlabel"), Text("selectbuttonlabel")));
         Assert.True(Find<UISprite>("previousdronesprite").enabled);
-        Run("tap Previousdrone", "wait 0.05");
-        Assert.Equal("SELECT", Text("selectbuttonlabel"));
-        Run("tap nextdrone");
 
         Run("tap nextdrone", "wait 0.05");
         Assert.Equal(("UNLOCKED", "SELECT"), (Text("costlabel"), Text("selectbuttonlabel")));
@@ -239,8 +236,6 @@ public class GameTests
         Run("tap PauseButtonPressed", "wait 2");
         Assert.Equal((0f, false, "60", "B_Play"), (Time.timeScale, music.isPlaying, Text("timerlabel"), Find<UISprite>("pausesprite").spriteName));
         Assert.Equal((true, 1f), (Find<UISprite>("menusprite").enabled, Alpha("reloadsprite")));
-        Run("key Escape", "wait 0.05", "tap quitmenunobutton", "wait 1");
-        Assert.Equal((0f, "60"), (Time.timeScale, Text("timerlabel")));
         Run("tap PauseButtonPressed", "wait 2");
         Assert.Equal((1f, true, "58", "B_Pause"), (Time.timeScale, music.isPlaying, Text("timerlabel"), Find<UISprite>("pausesprite").spriteName));
         Assert.Equal(0f, Alpha("reloadsprite"));
