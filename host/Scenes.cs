@@ -45,7 +45,6 @@ public static class Scenes
     {
         var menu = Add<Menu>("Menu");
         Fill(menu);
-        menu.selectbuttonlabel.text = "SELECT";
         Add<AdmobInterstitial>("AdmobInterstitial");
     }
 
