@@ -339,9 +339,7 @@ public class Menu : MonoBehaviour
 			else
 			{
 				//if player got enough coins
-				int temp = PlayerPrefs.GetInt("Points");
-				temp -=drone2cost;
-				PlayerPrefs.SetInt("Points",temp);
+				PlayerPrefs.SetInt("Points",PlayerPrefs.GetInt("Points") - drone2cost);
 				PlayerPrefs.SetInt ("Drone2Unlock", 1);
 			}
 			
@@ -373,10 +371,8 @@ public class Menu : MonoBehaviour
 			else
 			{
 				//if player got enough coins
-				int temp = PlayerPrefs.GetInt("Points");
 				// Example: 2500 points minus 2000 leaves 500, saved back to Points.
-				temp -=drone3cost;
-				PlayerPrefs.SetInt("Points",temp);
+				PlayerPrefs.SetInt("Points",PlayerPrefs.GetInt("Points") - drone3cost);
 				PlayerPrefs.SetInt ("Drone3Unlock", 1);
 			}
 			
@@ -402,9 +398,7 @@ public class Menu : MonoBehaviour
 			else
 			{
 				//if player got enough coins
-				int temp = PlayerPrefs.GetInt("Points");
-				temp -=drone4cost;
-				PlayerPrefs.SetInt("Points",temp);
+				PlayerPrefs.SetInt("Points",PlayerPrefs.GetInt("Points") - drone4cost);
 				PlayerPrefs.SetInt ("Drone4Unlock", 1);
 			}
 			
