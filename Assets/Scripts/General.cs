@@ -206,7 +206,7 @@ public class General : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        timerlabel.text = string.Empty + timer.ToString("0");
+        timerlabel.text = timer.ToString("0");
         pointslabel.text = PlayerPrefs.GetInt("Points").ToString();
         // Shown altitude is world Y minus 20; for example, y = 47 displays 27.
         altitudelabel.text = (selecteddrone.transform.position.y - 20).ToString("0");
